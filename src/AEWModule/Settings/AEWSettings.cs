@@ -46,9 +46,9 @@ namespace AEW.Settings
                 XmlElement root = doc.DocumentElement;
                 foreach (XmlElement node in root.SelectNodes("*"))
                 {
-                    if (node.Name == "EnableTournamentPrizes") { try { EnableTournamentPrizes = Convert.ToBoolean((node).InnerText); } catch { EnableTournamentPrizes = true; } }
-                    if (node.Name == "ShowAEWPrizeMessages") { try { ShowAEWPrizeMessages = Convert.ToBoolean((node).InnerText); } catch { ShowAEWPrizeMessages = false; } }
-                    if (node.Name == "TournamentPrizeChance") { try { TournamentPrizeChance = Convert.ToDecimal((node).InnerText, CultureInfo.InvariantCulture); } catch { TournamentPrizeChance = 5.0M; } }
+                    if (node.Name == "EnableTournamentPrizes") { try { EnableTournamentPrizes = Convert.ToBoolean(node.InnerText); } catch { EnableTournamentPrizes = true; } }
+                    if (node.Name == "ShowAEWPrizeMessages") { try { ShowAEWPrizeMessages = Convert.ToBoolean(node.InnerText); } catch { ShowAEWPrizeMessages = false; } }
+                    if (node.Name == "TournamentPrizeChance") { try { TournamentPrizeChance = Convert.ToDecimal(node.InnerText, CultureInfo.InvariantCulture); } catch { TournamentPrizeChance = 5.0M; } }
                     
                 }
 
